@@ -320,6 +320,7 @@ public class GameUI : MonoBehaviour
 		}
 		public void moreGamesButtonClicked()
 		{
+			MoreGames.instance.ShowMoreGames();
 		}
 		
 }

@@ -35,6 +35,7 @@ public class MainUI : MonoBehaviour
 
 				int currentSoundValue = PlayerPrefs.GetInt ("SC");
 				manageSoundImage (currentSoundValue);
+				StartCoroutine (startButtonsAnimation ());
 
 		}
 		void Update ()
