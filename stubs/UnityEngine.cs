@@ -12,7 +12,7 @@ namespace UnityEngine
 	{
 		public string name;
 		public Transform transform;
-		bool active = true;
+		public bool activeSelf = true;
 		List<Component> components = new List<Component> ();
 
 		public GameObject (string name)
@@ -21,12 +21,8 @@ namespace UnityEngine
 			transform = AddComponent<Transform> ();
 			Host.objects.Add (this);
 		}
-		public bool activeSelf { get { return active; } }
-		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-		public void SetActive (bool value)
-		{
-			active = value;
-		}
+		public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+		public void SetActive (bool value) { activeSelf = value; }
 		public T AddComponent<T> () where T : Component, new ()
 		{
 			T component = new T ();
@@ -60,10 +56,7 @@ namespace UnityEngine
 		public Transform parent;
 		List<Transform> children = new List<Transform> ();
 
-		public Transform GetChild (int index)
-		{
-			return children [index];
-		}
+		public Transform GetChild (int index) { return children [index]; }
 		public void SetParent (Transform parent)
 		{
 			this.parent = parent;
@@ -80,10 +73,7 @@ namespace UnityEngine
 	{
 		internal bool started;
 
-		public Coroutine StartCoroutine (IEnumerator routine)
-		{
-			return new Coroutine (routine);
-		}
+		public Coroutine StartCoroutine (IEnumerator routine) { return new Coroutine (routine); }
 		internal void Call (string method)
 		{
 			MethodInfo m = GetType ().GetMethod (method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
@@ -95,8 +85,7 @@ namespace UnityEngine
 	public class Coroutine
 	{
 		IEnumerator routine;
-		int frame;
-		float time;
+		internal float time;
 
 		internal Coroutine (IEnumerator routine)
 		{
@@ -104,7 +93,6 @@ namespace UnityEngine
 			Host.routines.Add (this);
 			Next ();
 		}
-		internal bool due { get { return Host.frameCount >= frame && Time.time >= time; } }
 		internal void Next ()
 		{
 			if (!routine.MoveNext ()) {
@@ -112,7 +100,6 @@ namespace UnityEngine
 				return;
 			}
 			WaitForSeconds wait = routine.Current as WaitForSeconds;
-			frame = Host.frameCount + 1;
 			time = wait == null ? 0 : Time.time + wait.seconds;
 		}
 	}
@@ -121,10 +108,7 @@ namespace UnityEngine
 	{
 		public float seconds;
 
-		public WaitForSeconds (float seconds)
-		{
-			this.seconds = seconds;
-		}
+		public WaitForSeconds (float seconds) { this.seconds = seconds; }
 	}
 
 	public static class Time
@@ -138,52 +122,34 @@ namespace UnityEngine
 	{
 		internal static KeyCode? pressed, down;
 
-		public static bool GetKeyDown (KeyCode key)
-		{
-			return down == key;
-		}
+		public static bool GetKeyDown (KeyCode key) { return down == key; }
 	}
 
 	public static class Application
 	{
-		public static void Quit ()
-		{
-			Host.quit = true;
-		}
+		public static void Quit () { Host.quit = true; }
 	}
 
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, int> values = new Dictionary<string, int> ();
 
-		public static bool HasKey (string key)
-		{
-			return values.ContainsKey (key);
-		}
+		public static bool HasKey (string key) { return values.ContainsKey (key); }
 		public static int GetInt (string key)
 		{
 			int value;
 			values.TryGetValue (key, out value);
 			return value;
 		}
-		public static void SetInt (string key, int value)
-		{
-			values [key] = value;
-		}
-		public static void DeleteAll ()
-		{
-			values.Clear ();
-		}
+		public static void SetInt (string key, int value) { values [key] = value; }
+		public static void DeleteAll () { values.Clear (); }
 	}
 
 	public static class Random
 	{
 		static System.Random random = new System.Random ();
 
-		public static int Range (int min, int max)
-		{
-			return random.Next (min, max);
-		}
+		public static int Range (int min, int max) { return random.Next (min, max); }
 	}
 
 	public struct Color
@@ -210,10 +176,7 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool isPlaying;
 
-		public void Play ()
-		{
-			isPlaying = true;
-		}
+		public void Play () { isPlaying = true; }
 	}
 
 	public class Animator : Behaviour
@@ -224,10 +187,7 @@ namespace UnityEngine
 	{
 		public bool isPlaying;
 
-		public bool Play ()
-		{
-			return isPlaying = true;
-		}
+		public bool Play () { return isPlaying = true; }
 	}
 
 	// Not Unity's: the host's side, which Unity's player does. It names the scenes, builds one by
@@ -237,7 +197,6 @@ namespace UnityEngine
 		public static string[] sceneNames = { "Menu", "Hunting", "Running" };
 		public static Action<int> build;
 		public static bool quit;
-		public static int frameCount;
 		public static List<GameObject> objects = new List<GameObject> ();
 		public static List<MonoBehaviour> behaviours = new List<MonoBehaviour> ();
 		internal static List<Coroutine> routines = new List<Coroutine> ();
@@ -253,17 +212,15 @@ namespace UnityEngine
 			scene = new Scene { buildIndex = index, name = sceneNames [index] };
 			build (index);
 		}
-		public static void Press (KeyCode key)
-		{
-			Input.pressed = key;
-		}
+		public static void Press (KeyCode key) { Input.pressed = key; }
 		public static void Frame ()
 		{
-			frameCount++;
 			Time.deltaTime = Time.timeScale / 60;
 			Time.time += Time.deltaTime;
 			Input.down = Input.pressed;
 			Input.pressed = null;
+			// Routines started in this frame's Updates go on from the next frame.
+			Coroutine[] running = routines.ToArray ();
 			foreach (MonoBehaviour behaviour in behaviours.ToArray ()) {
 				if (behaviour.enabled && behaviour.gameObject.activeInHierarchy) {
 					if (!behaviour.started) {
@@ -273,8 +230,8 @@ namespace UnityEngine
 					behaviour.Call ("Update");
 				}
 			}
-			foreach (Coroutine routine in routines.ToArray ()) {
-				if (routine.due)
+			foreach (Coroutine routine in running) {
+				if (Time.time >= routine.time)
 					routine.Next ();
 			}
 			Input.down = null;
@@ -294,18 +251,12 @@ namespace UnityEngine.SceneManagement
 
 	public static class SceneManager
 	{
-		public static void LoadScene (int index)
-		{
-			Host.loading = index;
-		}
+		public static void LoadScene (int index) { Host.loading = index; }
 		public static void LoadScene (string name)
 		{
 			LoadScene (Array.IndexOf (Host.sceneNames, name));
 		}
-		public static Scene GetActiveScene ()
-		{
-			return Host.scene;
-		}
+		public static Scene GetActiveScene () { return Host.scene; }
 	}
 }
 
