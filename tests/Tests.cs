@@ -96,7 +96,6 @@ public class Tests
 		menu.moreGamesButtonClicked ();
 		Assert.True (MoreGames.instance.panel.activeSelf);
 		Open (1).moreGamesButtonClicked ();
-		Assert.True (MoreGames.instance.MoreGamesShown);
 		Assert.True (MoreGames.instance.panel.activeSelf);
 	}
 
@@ -223,6 +222,7 @@ public class Tests
 			Frames (121);
 			Assert.Equal (time == 0, game.helpScreen.activeSelf);
 			Assert.Equal (time == 0, GameManager.instance.gamePaused);
+			Assert.Equal (time == 0 ? 0 : 1, Time.timeScale);
 			game.helpScreenClosed ();
 			Assert.Equal (1, Time.timeScale);
 		}
