@@ -3,7 +3,7 @@ using UnityEngine;
 using Heyzap;
 
 public class Hzap : MonoBehaviour {
-	private bool temp;
+	private bool interstitialShown;
     void Awake () 
 	{
 		if(!PlayerPrefs.HasKey("OldHzap"))
@@ -14,11 +14,11 @@ public class Hzap : MonoBehaviour {
 		HZInterstitialAd.Fetch();
 	}
 	void Update () {
-		// temp and clearing OldHzap limit this to one interstitial per request and per scene load.
-		if(HZInterstitialAd.IsAvailable() &&!temp &&PlayerPrefs.GetInt("DHADS")==0 &&PlayerPrefs.GetInt("OldHzap")==1)
+		// interstitialShown and clearing OldHzap limit this to one interstitial per request and per scene load.
+		if(HZInterstitialAd.IsAvailable() &&!interstitialShown &&PlayerPrefs.GetInt("DHADS")==0 &&PlayerPrefs.GetInt("OldHzap")==1)
 		{ 
 		PlayerPrefs.SetInt("OldHzap",0);
-			temp = true;
+			interstitialShown = true;
 			HZInterstitialAd.Show();
 		}
 	}
