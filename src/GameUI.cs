@@ -97,26 +97,24 @@ public class GameUI : MonoBehaviour
 		/// </summary>
 		public int checkHighScoreHunt (int sc)
 		{
-			int currentScore  =sc;
-			int hightScore = PlayerPrefs.GetInt("HH");
-			if(currentScore>hightScore)
+			int highScore = PlayerPrefs.GetInt("HH");
+			if(sc>highScore)
 			{
-			PlayerPrefs.SetInt("HH",currentScore);
-				return currentScore;
+			PlayerPrefs.SetInt("HH",sc);
+				return sc;
 			}
-			return hightScore;
+			return highScore;
 		}
 	
 		public int checkHighScoreSurvive (int sc)
 		{
-			int currentScore  =sc;
-			int hightScore = PlayerPrefs.GetInt("HS");
-			if(currentScore>hightScore)
+			int highScore = PlayerPrefs.GetInt("HS");
+			if(sc>highScore)
 			{
-				PlayerPrefs.SetInt("HS",currentScore);
-				return currentScore;
+				PlayerPrefs.SetInt("HS",sc);
+				return sc;
 			}
-			return hightScore;
+			return highScore;
 		}
 	
 		public void loseLife ()
